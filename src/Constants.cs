@@ -15,10 +15,9 @@ namespace FT.Constant
         public const string C_S_PRODUCTTYPE_AMO_CARRYFORWARD_TEXT = "AMO CARRYFORWARD";
 
         /// <summary>
-        /// The user's login mode: a password alone, or a password and then a one-time cipher before
-        /// a conversion. Constants.js holds the same second-level value for the page's scripts.
+        /// The login mode of a user who confirms a conversion with a one-time cipher; other modes
+        /// sign in with a password alone. Constants.js holds the same value for the page's scripts.
         /// </summary>
-        public const int C_I_LOGINMODE_PASSWORD = 1;
         public const int C_I_LOGINMODE_SECONDLEVEL = 2;
     }
 }

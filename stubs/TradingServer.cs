@@ -12,11 +12,12 @@ namespace Stubs
 {
     public static class TradingServer
     {
+        private static readonly object _objBookLock = new object();
         private static Dictionary<string, int> _dictBook;
 
         public static bool ConvertPosition(string strUserId, string strScrip, string strBuyOrSell, string strFromProduct, string strToProduct, int iQty, out string strMessage)
         {
-            lock (typeof(TradingServer))
+            lock (_objBookLock)
             {
                 if (_dictBook == null)
                 {
