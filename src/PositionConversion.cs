@@ -71,12 +71,13 @@ public class PositionConversion : FT.BasePage
     protected void cvScripProfile_ServerValidate(object source, ServerValidateEventArgs args)
     {
         int iQty;
+        string strQty = txtQty.Text.Trim();
         string strMsg = "";
-        if (txtQty.Text.Trim() == "")
+        if (strQty == "")
         {
             strMsg = "Please enter the quantity.";
         }
-        else if (!int.TryParse(txtQty.Text.Trim(), out iQty) || iQty <= 0)
+        else if (!int.TryParse(strQty, out iQty) || iQty <= 0)
         {
             strMsg = "Quantity must be a whole number above zero.";
         }
