@@ -68,7 +68,7 @@ public class PositionConversion : FT.BasePage
     /// The same quantity rules as ValidateSubmit in PositionConversion.js. The browser's checks can
     /// be bypassed, so the server parses and checks the quantity again; the message names the rule.
     /// </summary>
-    protected void cvScripProfile_ServerValidate(object source, ServerValidateEventArgs args)
+    protected void cvPosCon_ServerValidate(object source, ServerValidateEventArgs args)
     {
         int iQty;
         string strQty = txtQty.Text.Trim();

@@ -259,7 +259,7 @@ public class tablet_positionconversiontablet_aspx
         cvPosCon.ID = "cvPosCon";
         cvPosCon.ValidationGroup = "RequiredField";
         cvPosCon.ClientValidationFunction = "ValidateSubmit";
-        cvPosCon.ServerValidate += new ServerValidateEventHandler(cvScripProfile_ServerValidate);
+        cvPosCon.ServerValidate += new ServerValidateEventHandler(cvPosCon_ServerValidate);
         form.AddParsedSubObject(cvPosCon);
 
         vsPosConv = new ValidationSummary();

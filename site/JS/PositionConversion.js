@@ -32,7 +32,7 @@ function Clear() {
     return false;
 }
 
-// cvPosCon's client function: the same rules as cvScripProfile_ServerValidate on the server.
+// cvPosCon's client function: the same rules as cvPosCon_ServerValidate on the server.
 function ValidateSubmit(source, args) {
     var strQty = $.trim($('#txtQty').val());
     var iQty = parseInt(strQty, 10);
