@@ -46,9 +46,8 @@ public class tablet_positionconversiontablet_aspx
     private void BuildControlTree()
     {
         InitializeCulture();
-        IParserAccessor page = this;
-        page.AddParsedSubObject(BuildHead());
-        page.AddParsedSubObject(BuildForm());
+        AddParsedSubObject(BuildHead());
+        AddParsedSubObject(BuildForm());
         SetRenderMethodDelegate(RenderPage);
     }
 
