@@ -379,8 +379,8 @@ public class tablet_positionconversiontablet_aspx
         };
 
         // Index i pairs markupBefore[i] with Controls[i], so the order of entries above is the
-        // page layout. For example, entry 18 opens the second-level-auth popup, and entry 19
-        // closes its first row after divDisplayCipher.
+        // page layout. For example, entry 17 opens the second-level-auth popup before lblAuthMsg,
+        // and entry 18 closes its first row before divDisplayCipher.
         for (int index = 0; index < markupBefore.Length; index++)
         {
             writer.Write(markupBefore[index]);
